@@ -104,7 +104,7 @@ namespace WWAG_Translation
             StringBuilder sb = new StringBuilder();
 
             // Regex to match and replace glyphs
-            MatchCollection matches = Regex.Matches(input, "<sprite=\"spell-glyphs\" name=\"glyphs-(?<glyph>\\w+)\" tint=1>|(?<other>[^<]+)");
+            MatchCollection matches = Regex.Matches(input, "<sprite=\"spell-glyphs\" name=\"glyphs-(?<glyph>\\w+)\" tint=1>|(?<other>[^<]+|<)");
 
             foreach (Match match in matches)
             {

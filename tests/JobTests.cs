@@ -73,8 +73,8 @@ public class JobTests
     {
         SceneManager.LoadScene("scene-overworld");
         TranslationController controller = GameObject.Find("GlyphModController").GetComponent<TranslationController>();
-        string result = controller.TranslateText("a, b:" + string.Concat(Enumerable.Repeat(Glyph, 400)) + ".");
-        Assert.Matches("^a, b:(fire|" + Regex.Escape(Glyph) + "){400}\\.$", result);
+        string result = controller.TranslateText("a < b<i>" + string.Concat(Enumerable.Repeat(Glyph, 400)) + "</i>");
+        Assert.Matches("^a < b<i>(fire|" + Regex.Escape(Glyph) + "){400}</i>$", result);
         Assert.InRange(Regex.Matches(result, Regex.Escape(Glyph)).Count, 250, 350);
     }
 }
