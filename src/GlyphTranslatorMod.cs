@@ -10,7 +10,7 @@ namespace WWAG_Translation
     {
         private void Awake()
         {
-            Logger.LogInfo($"Plugin WWAG Translation is loaded!");
+            Logger.LogInfo("Plugin WWAG Translation is loaded!");
         }
 
         /// <summary>
